@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LoadCharacter : MonoBehaviour
+    {
+    public GameObject[] characterPrefabs;
+    public Transform spawnPoint;
+
+    void Start()
+    {
+        // An absent key gives 0. It must index into characterPrefabs.
+        int selectedCharacter = PlayerPrefs.GetInt("selectedCharacter");
+        GameObject shiftObj = Instantiate(characterPrefabs[selectedCharacter], spawnPoint.position, Quaternion.identity);
+    }
+    }
