@@ -33,7 +33,7 @@ public class BossShooting : MonoBehaviour
 
     void Behavior()
     {
-        // The int overload excludes the upper bound, so the result is 1 to 9; only 1 and 3 do
+        // The int overload excludes the upper bound, so the result is 1 to 9; only 1, 2 and 3 do
         // anything, each with odds of 1 in 9.
         int newrandom = Random.Range(1, 10);
 
@@ -48,6 +48,10 @@ public class BossShooting : MonoBehaviour
                 StartCoroutine(AngriffsMuster1());
                 newtimer = 0;
             }
+        }
+        else if (newrandom == 2)
+        {
+            StartCoroutine(AngriffsMuster2());
         }
         else if (newrandom == 3)
         {
@@ -85,7 +89,7 @@ public class BossShooting : MonoBehaviour
     }
 
     /// <summary>
-    /// Nothing shown starts this coroutine. It narrows the spread by 20 per volley and resets it to
+    /// A roll of 2 starts this coroutine. It narrows the spread by 20 per volley and resets it to
     /// 800 at 600 or below without stopping.
     /// </summary>
     IEnumerator AngriffsMuster2()

@@ -19,9 +19,6 @@ public class DropScript : MonoBehaviour
 
         LowDrop.GetComponent<Rigidbody>().velocity = -transform.up * moveSpeed;
         Destroy(gameObject, 3.0f);
-        // The balance is cached at spawn. Several drops alive together each add to their own copy,
-        // and the last save wins.
-        Kontostand = PlayerPrefs.GetFloat("KontostandGlobal");
     }
 
     private void Update()
@@ -34,8 +31,9 @@ public class DropScript : MonoBehaviour
 
         if (target.gameObject.tag == "Player")
         {
-            // Example: a cached balance of 40 with dropvalue 10 saves 50.
-            Kontostand = Kontostand + dropvalue;
+            // The balance is read at pickup, so drops alive together all count. Example: a balance
+            // of 40 with dropvalue 10 saves 50.
+            Kontostand = PlayerPrefs.GetFloat("KontostandGlobal") + dropvalue;
             PlayerPrefs.SetFloat("KontostandGlobal", Kontostand);
             Destroy(this.gameObject);
             Debug.Log(Kontostand);

@@ -165,7 +165,7 @@ public class Enemy : MonoBehaviour
         {
 
             // When G > 0.5 the left crosser turns at z -8..-4 and the right at 4..8. Otherwise the
-            // left turns at 4..8 and the right at -8..4.
+            // left turns at 4..8 and the right at -8..-4.
             if (G > 0.5f)
             {
                 CrossPointZLeft = Random.Range(-8f, -4f);
@@ -181,7 +181,7 @@ public class Enemy : MonoBehaviour
             }
             else if (G < 0.5f)
             {
-                CrossPointZRight = Random.Range(-8f, 4f);
+                CrossPointZRight = Random.Range(-8f, -4f);
             }
 
             // The cross targets keep at least 1.5 units from the centre on each side.

@@ -215,6 +215,7 @@ public class Enemy_Boss : MonoBehaviour
         }
 
         text = GetComponent<Text>();
+        HealthBar.GetComponent<HealthBar>().SetMaxHealth((int)health);
     }
 		
 
@@ -640,6 +641,7 @@ public class Enemy_Boss : MonoBehaviour
     public void TakeDamage(int damage)
     {
         health -= damage;
+        HealthBar.GetComponent<HealthBar>().SetHealth((int)health);
 
         if (health <= 0f)
         {

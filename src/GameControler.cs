@@ -118,6 +118,8 @@ public class GameControler : MonoBehaviour
 
             BumblebeeMovement();
 
+            HornetMovement();
+
             if (G == 0)
             {
                 TimeIsUp();

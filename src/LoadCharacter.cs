@@ -8,8 +8,9 @@ public class LoadCharacter : MonoBehaviour
 
     void Start()
     {
-        // An absent key gives 0. It must index into characterPrefabs.
-        int selectedCharacter = PlayerPrefs.GetInt("selectedCharacter");
+        // The choice ChaSel and CharacterSelection store; an absent key gives 0. It must index into
+        // characterPrefabs.
+        int selectedCharacter = PlayerPrefs.GetInt("CharacterSelected");
         GameObject shiftObj = Instantiate(characterPrefabs[selectedCharacter], spawnPoint.position, Quaternion.identity);
     }
     }

@@ -184,7 +184,9 @@ public class Spawner : MonoBehaviour
     {
 
         int index = Random.Range(0, Bosses.Length);
-        Instantiate(Bosses[index], BossSpawn.transform.position,Quaternion.identity,transform);
+        GameObject boss = Instantiate(Bosses[index], BossSpawn.transform.position,Quaternion.identity,transform);
+        // The boss shows its health on the scene's bar.
+        boss.GetComponent<Enemy_Boss>().HealthBar = HealthBar;
        
 
     }

@@ -50,6 +50,12 @@ public class Weapon : WeaponSelection
         PlayerPrefs.SetInt("BulletCountGlobal", bulletCount);
         // Publishes the inspector values under global keys on every start.
         PlayerPrefs.SetFloat("BulletReloadGlobal", bulletDelay);
+        // A delay bought in the shop (Pew+) replaces the inspector's.
+        float newBulletDelay = PlayerPrefs.GetFloat("newBulletReloadGlobal");
+        if (newBulletDelay > 0f)
+        {
+            bulletDelay = newBulletDelay;
+        }
 
         auswahl1 = PlayerPrefs.GetString("AuswahlWaffe");
         Debug.Log(auswahl1);

@@ -28,6 +28,7 @@ public class WeaponSelection : MonoBehaviour
     public int FeuerrateLaserKauf = 100;
     public int FeuerrateDMRKauf = 25;
     public int BulletDamageUpgrade = 10;
+    public float FeuerrateUpgrade = 0.05f;
 
     public GameObject[] spriteArray;
     public GameObject[] spriteUpgradeArray;
@@ -111,7 +112,7 @@ public class WeaponSelection : MonoBehaviour
     public string RandomSelectionUpgrade()
     {
         int randomIndex = UnityEngine.Random.Range(0, 4);
-        return RandomItems[randomIndex];
+        return RandomUpgrades[randomIndex];
 
     }
 
@@ -423,16 +424,17 @@ public class WeaponSelection : MonoBehaviour
 
         // Example: a starting value of 20 with BulletDamageUpgrade of 10 gives 30.
         newBulletDamage = (newBulletDamage + BulletDamageUpgrade);
-        // The value is read from "BulletDamageGlobal" as an int but written to
-        // "newBulletDamageGlobal" as a float, so the keys and types differ.
-        PlayerPrefs.SetFloat("newBulletDamageGlobal", newBulletDamage);
+        // Read from "BulletDamageGlobal" and stored under "newBulletDamageGlobal", the int that
+        // Bullet reads.
+        PlayerPrefs.SetInt("newBulletDamageGlobal", newBulletDamage);
         Debug.Log(newBulletDamage);
 
     }
 
     private void UpgradeFeuerrate()
     {
-
+        // Shortens the delay that Weapon publishes; Weapon fires at the stored delay.
+        PlayerPrefs.SetFloat("newBulletReloadGlobal", PlayerPrefs.GetFloat("BulletReloadGlobal") - FeuerrateUpgrade);
     }
 
 

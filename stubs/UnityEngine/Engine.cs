@@ -62,7 +62,7 @@ namespace UnityEngine
             for (int i = 0; i < components.Count; i++)
                 if (components[i] is MonoBehaviour m && !m.awoken && Live(m)) Awake(m);
             for (int i = 0; i < components.Count; i++)
-                if (components[i] is MonoBehaviour m && m.awoken && !m.started && m.enabled && Live(m))
+                if (components[i] is MonoBehaviour m && m.awoken && !m.started && m.enabled && Live(m) && !Doomed(m))
                 {
                     m.started = true;
                     Send(m, "Start");
@@ -126,6 +126,9 @@ namespace UnityEngine
         }
 
         internal static bool Live(Component c) => !(c is null) && !c.destroyed && !c.gameObject.prefab && c.gameObject.activeInHierarchy;
+
+        // Destroyed in Awake: the object goes at the end of the frame without a Start.
+        static bool Doomed(Component c) => destroys.Any(d => d.at == float.MinValue && (d.target == c.gameObject || d.target == c));
 
         static IEnumerable<GameObject> Hierarchy(GameObject root) =>
             new[] { root }.Concat(root.transform.children.SelectMany(child => Hierarchy(child.gameObject)));

@@ -75,14 +75,27 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.InvokeRepeating(this, methodName, time, repeatRate);
     }
 
-    /// <summary>World position and rotation; children do not follow a moving parent.</summary>
+    /// <summary>World position and rotation; children keep their offset when their parent moves or turns.</summary>
     public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
-        public Vector3 position;
-        public Quaternion rotation = Quaternion.identity;
+        Vector3 place;
+        Quaternion turn = Quaternion.identity;
         public Vector3 localScale = new Vector3(1f, 1f, 1f);
+
+        public Vector3 position { get => place; set => Move(value, turn); }
+        public Quaternion rotation { get => turn; set => Move(place, value); }
+
+        void Move(Vector3 newPlace, Quaternion newTurn)
+        {
+            bool turned = newTurn.x != turn.x || newTurn.y != turn.y || newTurn.z != turn.z || newTurn.w != turn.w;
+            var delta = turned ? newTurn * turn.Inverse() : Quaternion.identity;
+            foreach (var child in children)
+                child.Move(newPlace + delta * (child.place - place), delta * child.turn);
+            place = newPlace;
+            turn = newTurn;
+        }
 
         public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 up => rotation * new Vector3(0f, 1f, 0f);
