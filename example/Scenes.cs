@@ -32,24 +32,16 @@ public static class Scenes
     public static T Add<T>(string name, Transform parent = null) where T : Component, new() => Make(name, parent).AddComponent<T>();
 
     /// <summary>Sets a field as the engine's inspector would, private serialized fields included.</summary>
-    public static void Set(object target, string field, object value)
-    {
-        for (var type = target.GetType(); type != null; type = type.BaseType)
-        {
-            var info = type.GetField(field, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (info == null) continue;
-            info.SetValue(target, value);
-            return;
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
+    public static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
 
-    public static T Get<T>(object target, string field)
+    public static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
+
+    static FieldInfo Field(object target, string field)
     {
         for (var type = target.GetType(); type != null; type = type.BaseType)
         {
             var info = type.GetField(field, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (info != null) return (T)info.GetValue(target);
+            if (info != null) return info;
         }
         throw new MissingFieldException(target.GetType().Name, field);
     }

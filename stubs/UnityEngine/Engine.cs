@@ -189,7 +189,10 @@ namespace UnityEngine
             repeats.Add(new Repeat { owner = owner, method = method, next = Time.time + time, rate = repeatRate });
         }
 
-        internal static void Destroy(Object target, float t) => destroys.Add((target, t > 0f ? Time.time + t : float.MinValue));
+        internal static void Destroy(Object target, float t)
+        {
+            if (!(target is null)) destroys.Add((target, t > 0f ? Time.time + t : float.MinValue));
+        }
 
         static void DestroyNow(Object target)
         {
