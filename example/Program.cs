@@ -36,7 +36,7 @@ for (int frame = 0; frame < 3050; frame++)
     Engine.Touch(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(drag, 0f) });
     Engine.Step(0.02f);
     if (frame % 500 == 499)
-        Say($"t={Time.time:F0}s ship at {ship.transform.position}, enemies {Object.FindObjectOfType<Enemy>() != null}, Killstreak {PlayerPrefs.GetInt("Killstreak")}, balance {PlayerPrefs.GetFloat("KontostandGlobal")}");
+        Say($"{(frame + 1) / 50}s flown, ship at {ship.transform.position}, {Enemies(spawner).Count()} enemies alive, Killstreak {PlayerPrefs.GetInt("Killstreak")}, balance {PlayerPrefs.GetFloat("KontostandGlobal")}");
 }
 Engine.Touch();
 Engine.Run(1f);
