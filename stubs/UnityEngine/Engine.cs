@@ -39,8 +39,7 @@ namespace UnityEngine
         /// <summary>Keeps an object out of the scene: no messages, kept across loads, only copied.</summary>
         public static GameObject Prefab(GameObject original)
         {
-            foreach (var component in Hierarchy(original).SelectMany(o => o.components))
-                component.gameObject.prefab = true;
+            foreach (var part in Hierarchy(original)) part.prefab = true;
             return original;
         }
 
@@ -91,7 +90,7 @@ namespace UnityEngine
 
             repeats.RemoveAll(r => r.owner.destroyed);
             foreach (var repeat in repeats.ToList())
-                for (; !repeat.owner.destroyed && Time.time >= repeat.next; repeat.next += repeat.rate)
+                for (; Time.time >= repeat.next; repeat.next += repeat.rate)
                     Call(repeat.owner, repeat.method);
             for (int i = 0; i < routines.Count; i++)
             {
