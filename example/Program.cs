@@ -23,7 +23,7 @@ Engine.Run(1.5f);
 Say("level choice: Select(\"Level 1\")");
 Object.FindObjectOfType<LevelSelector>().Select("Level 1");
 Engine.Run(1.2f);
-var ship = Scenes.HandOver();
+var ship = Object.FindObjectOfType<Weapon>().gameObject;
 Say($"{ship.name} spawned at {ship.transform.position}; flying with a moving finger");
 var spawner = Object.FindObjectOfType<Spawner>().transform;
 for (int frame = 0; frame < 3050; frame++)

@@ -139,7 +139,7 @@ public static class Scenes
         controler.Endscreen = endscreen;
         controler.VictoryText = Panel("VictoryText");
         controler.ContinueButton = Make("ContinueButton", endscreen.transform);
-        // The engine's scene holds the ship in play here; the host hands over the spawned one (HandOver).
+        // Inactive placeholders; LoadCharacter puts the spawned ship in the slot for its kind.
         controler.Bee = Panel("Bee slot");
         controler.Bumblebee = Panel("Bumblebee slot");
         controler.Hornet = Panel("Hornet slot");
@@ -173,14 +173,6 @@ public static class Scenes
         var piece = Add<Mov_Background>("BackgroundPiece");
         piece.loop_Background = background;
         background.backgroundLoops = new[] { Engine.Prefab(piece.gameObject) };
-    }
-
-    /// <summary>Puts the ship that LoadCharacter spawned in GameControler's slot for its kind.</summary>
-    public static GameObject HandOver()
-    {
-        var ship = UnityEngine.Object.FindObjectOfType<Weapon>().gameObject;
-        Set(UnityEngine.Object.FindObjectOfType<GameControler>(), ship.name, ship);
-        return ship;
     }
 
     static GameObject Ship<T>(string name, Image[] hearts, GameObject calibrate, GameObject bullet) where T : Component, new()

@@ -12,5 +12,11 @@ public class LoadCharacter : MonoBehaviour
         // characterPrefabs.
         int selectedCharacter = PlayerPrefs.GetInt("CharacterSelected");
         GameObject shiftObj = Instantiate(characterPrefabs[selectedCharacter], spawnPoint.position, Quaternion.identity);
+
+        // GameControler flies the ship off at the level's end through the slot for its kind.
+        GameControler gameControler = FindObjectOfType<GameControler>();
+        if (shiftObj.GetComponent<Accelerometer>() != null) gameControler.Bee = shiftObj;
+        if (shiftObj.GetComponent<AccelerometerBumblebee>() != null) gameControler.Bumblebee = shiftObj;
+        if (shiftObj.GetComponent<AccelerometerHornet>() != null) gameControler.Hornet = shiftObj;
     }
     }

@@ -12,7 +12,7 @@ public class LevelTests : Game
         Engine.Load("Level 1");
         Object.Destroy(Find<Spawner>().gameObject);
         Engine.Run(0.04f);
-        var ship = Scenes.HandOver();
+        var ship = Find<Weapon>().gameObject;
         Engine.Touch(Finger());
         Engine.Run(60.1f);
         return ship;
