@@ -17,8 +17,10 @@ public static class Scenes
         Engine.AddScene("Startmenu", Startmenu);
         Engine.AddScene("ChaSel", ChaSel);
         Engine.AddScene("LevelSelect", LevelSelect);
-        Engine.AddScene("Level 1", Level);
+        for (int level = 1; level <= 8; level++) Engine.AddScene("Level " + level, Level);
+        Engine.AddScene("Level 9", BossLevel);
         Engine.AddScene("Shop_Remake2", Shop);
+        Engine.AddScene("CharacterSelection", CharacterSelection);
     }
 
     public static GameObject Make(string name, Transform parent = null, Vector3 position = default)
@@ -95,6 +97,14 @@ public static class Scenes
         foreach (var ship in new[] { "Bee", "Bumblebee", "Hornet" }) Make(ship, selection.transform);
         var stats = Add<ChaStats>("Stats");
         foreach (var ship in new[] { "Bee", "Bumblebee", "Hornet" }) Make(ship + " stats", stats.transform).AddComponent<Text>().text = ship;
+    }
+
+    /// <summary>The same choice as ChaSel's, without its sounds and stats.</summary>
+    static void CharacterSelection()
+    {
+        var selection = Add<global::CharacterSelection>("Characters");
+        selection.sceneFader = Common();
+        foreach (var ship in new[] { "Bee", "Bumblebee", "Hornet" }) Make(ship, selection.transform);
     }
 
     static void LevelSelect()
@@ -175,6 +185,13 @@ public static class Scenes
         background.backgroundLoops = new[] { Engine.Prefab(piece.gameObject) };
     }
 
+    /// <summary>The boss's level: a level with BossDeath and its inactive victory canvas.</summary>
+    static void BossLevel()
+    {
+        Level();
+        Add<BossDeath>("BossDeath").Canvas = Panel("BossVictoryCanvas");
+    }
+
     static GameObject Ship<T>(string name, Image[] hearts, GameObject calibrate, GameObject bullet) where T : Component, new()
     {
         var ship = Make(name);
@@ -197,8 +214,7 @@ public static class Scenes
         weapon.firePoint.rotation = Quaternion.Euler(90f, 0f, 0f);
         weapon.bulletPrefab = bullet;
         weapon.bulletPrefabBomb = bullet;
-        weapon.laserPrefab = Engine.Prefab(Make("LaserBeam"));
-        weapon.laserPrefab.AddComponent<Laser>();
+        weapon.laserPrefab = LaserBeam();
         weapon.impactEffect = weapon.impactEffectBurning = Engine.Prefab(Make("Impact"));
         return Engine.Prefab(ship);
     }
@@ -209,6 +225,14 @@ public static class Scenes
         bullet.rb = bullet.gameObject.AddComponent<Rigidbody>();
         bullet.gameObject.AddComponent<CapsuleCollider>().radius = 0.3f;
         return Engine.Prefab(bullet.gameObject);
+    }
+
+    public static GameObject LaserBeam()
+    {
+        var laser = Add<Laser>("LaserBeam");
+        laser.rb = laser.gameObject.AddComponent<Rigidbody>();
+        laser.gameObject.AddComponent<CapsuleCollider>().radius = 1f;
+        return Engine.Prefab(laser.gameObject);
     }
 
     public static GameObject Coin()

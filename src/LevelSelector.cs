@@ -27,6 +27,8 @@ public class LevelSelector : MonoBehaviour
     {
         FindObjectOfType<AudioManager>().Play("Button_Sound");
 
+        // Level scenes are named "Level N"; Gameplay labels the level with N.
+        PlayerPrefs.SetInt("levelSelected", int.Parse(levelName.Substring("Level ".Length)));
         sceneFader.FadeTo(levelName);
 
     }

@@ -53,9 +53,8 @@ public class LevelTests : Game
     }
 
     [Fact]
-    public void BossFliesToItsPostShowsItsHealthAndStoresItsDeath()
+    public void BossFliesToItsPostShowsItsHealthAndItsDeathEndsTheLevel()
     {
-        Engine.AddScene("Level 9", Scenes.Level);
         Engine.Load("Level 9");
         Object.Destroy(Find<LoadCharacter>().gameObject);
         Engine.Run(3f);
@@ -73,9 +72,17 @@ public class LevelTests : Game
         Engine.Run(4f);
         Assert.Equal("(0.0, 0.0, 9.0)", boss.transform.position.ToString());
         Assert.Equal(0, PlayerPrefs.GetInt("BossIsDeath"));
+        var canvas = Find<BossDeath>().Canvas;
+        Assert.False(canvas.activeSelf);
         boss.TakeDamage(450);
         Assert.Equal(1, PlayerPrefs.GetInt("BossIsDeath"));
         Assert.Equal(0f, bar.slider.value);
+        Engine.Step();
+        Assert.True(canvas.activeSelf);
+        Engine.Run(4.9f);
+        Assert.Equal("Level 9", Active);
+        Engine.Run(0.2f);
+        Assert.Equal("Startmenu", Active);
     }
 
     [Fact]
@@ -93,26 +100,6 @@ public class LevelTests : Game
         Engine.Step();
         Assert.Equal(13, Counter.made);
         Assert.Equal(1280f, shooting.bombOffset);
-    }
-
-    [Fact]
-    public void BossDeathShowsTheVictoryCanvasAndReturnsToTheMenu()
-    {
-        GameObject canvas = null;
-        Scene("Boss", () =>
-        {
-            canvas = Scenes.Make("Victory");
-            canvas.SetActive(false);
-            Scenes.Add<BossDeath>("BossDeath").Canvas = canvas;
-        });
-        Engine.Run(1f);
-        PlayerPrefs.SetInt("BossIsDeath", 1);
-        Engine.Run(2.6f);
-        Assert.True(canvas.activeSelf);
-        Engine.Run(4.8f);
-        Assert.Equal("Boss", Active);
-        Engine.Run(0.3f);
-        Assert.Equal("Startmenu", Active);
     }
 
     [Fact]

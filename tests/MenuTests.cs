@@ -77,14 +77,8 @@ public class MenuTests : Game
     public void CharacterSelectionStartsAtTheStoredChoiceAndGoesBack()
     {
         PlayerPrefs.SetInt("CharacterSelected", 2);
-        CharacterSelection choice = null;
-        Scene("CharacterSelection", () =>
-        {
-            var fader = Scenes.Common();
-            choice = Scenes.Add<CharacterSelection>("Characters");
-            choice.sceneFader = fader;
-            for (int i = 0; i < 3; i++) Scenes.Make("Ship " + i, choice.transform);
-        });
+        Start("CharacterSelection");
+        var choice = Find<CharacterSelection>();
         Assert.Equal(new[] { false, false, true }, Shown(choice));
         choice.ToggleRight();
         Assert.Equal(new[] { true, false, false }, Shown(choice));
@@ -121,7 +115,6 @@ public class MenuTests : Game
     [Fact]
     public void LevelChoiceFadesToTheLevelAndBackToCharacterSelection()
     {
-        Engine.AddScene("CharacterSelection", () => Scenes.Common());
         Start("LevelSelect");
         Find<LevelSelector>().Select("Level 1");
         Assert.True(Playing("Button_Sound"));
@@ -153,10 +146,12 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void LevelLabelShowsTheStoredLevel()
+    public void LevelLabelShowsTheChosenLevel()
     {
-        PlayerPrefs.SetInt("levelSelected", 3);
-        Start("Level 1");
+        Start("LevelSelect");
+        Find<LevelSelector>().Select("Level 3");
+        Engine.Run(1.2f);
+        Assert.Equal("Level 3", Active);
         Assert.Equal("Level 3", Find<Gameplay>().levelName.text);
     }
 

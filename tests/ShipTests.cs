@@ -87,7 +87,7 @@ public class ShipTests : Game
         weapon.firePoint = Scenes.Make("FirePoint", weapon.transform).transform;
         weapon.firePoint.rotation = Quaternion.Euler(90f, 0f, 0f);
         weapon.bulletPrefab = Counted(Scenes.Bullet());
-        weapon.laserPrefab = Engine.Prefab(Scenes.Make("Laser"));
+        weapon.laserPrefab = Scenes.LaserBeam();
         weapon.impactEffectBurning = Engine.Prefab(Scenes.Make("Impact"));
         return weapon;
     }
@@ -113,11 +113,11 @@ public class ShipTests : Game
     {
         PlayerPrefs.SetString("AuswahlWaffe", "Drei");
         Armed();
-        var first = Spawn(new Vector3(0f, 0f, 5f), 150f);
-        var second = Spawn(new Vector3(0f, 0f, 8f), 150f);
-        Engine.Run(0.4f);
+        var first = Spawn(new Vector3(0f, 0f, 5f), 250f);
+        var second = Spawn(new Vector3(0f, 0f, 8f), 250f);
+        Engine.Run(0.7f);
         Assert.Equal(50f, first.health);
-        Assert.Equal(150f, second.health);
+        Assert.Equal(250f, second.health);
     }
 
     [Fact]
@@ -134,11 +134,9 @@ public class ShipTests : Game
     [Fact]
     public void LaserBeamHurtsEveryEnemyItEntersAndStays()
     {
-        var beam = Scenes.Add<Laser>("Beam");
-        beam.rb = beam.gameObject.AddComponent<Rigidbody>();
-        beam.gameObject.AddComponent<CapsuleCollider>().radius = 2f;
-        var a = Spawn(new Vector3(0f, 0f, 1f));
-        var b = Spawn(new Vector3(0f, 0f, -1f));
+        var beam = Shot(Fly(0).GetComponent<Weapon>().laserPrefab, new Vector3(4f, 0f, 0f));
+        var a = Spawn(new Vector3(4f, 0f, 1f));
+        var b = Spawn(new Vector3(4f, 0f, -1f));
         Engine.Step();
         Assert.True(a == null && b == null);
         Assert.True(beam);

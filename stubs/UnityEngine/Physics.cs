@@ -29,7 +29,8 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>The nearest enabled collider along the ray, with no range limit.</summary>
+        /// <summary>The nearest enabled collider along the ray, with no range limit; as in the engine,
+        /// a collider that holds the origin is not hit.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
             hitInfo = default;
@@ -39,8 +40,8 @@ namespace UnityEngine
             {
                 var m = origin - c.transform.position;
                 float b = Vector3.Dot(m, d), disc = b * b - (m.sqrMagnitude - c.radius * c.radius);
-                float along = Math.Max(0f, -b - MathF.Sqrt(Math.Max(disc, 0f)));
-                if (disc < 0f || -b + MathF.Sqrt(disc) < 0f || along >= nearest) continue;
+                float along = -b - MathF.Sqrt(Math.Max(disc, 0f));
+                if (disc < 0f || along < 0f || along >= nearest) continue;
                 nearest = along;
                 hitInfo = new RaycastHit { point = origin + d * along, transform = c.transform };
             }
