@@ -11,6 +11,9 @@ public static class Scenes
     public static readonly string[] SoundNames =
         { "theme1", "Button_Sound", "Back_Button_Sound", "cave", "door_ring", "gametrack", "Level_Ambience", "Damage", "kaching" };
 
+    /// <summary>The ships that ChaSel and CharacterSelection offer, in the order of LoadCharacter's prefabs.</summary>
+    static readonly string[] ShipNames = { "Bee", "Bumblebee", "Hornet" };
+
     /// <summary>Registers the scenes the game's flow reaches, in build order.</summary>
     public static void Register()
     {
@@ -94,9 +97,9 @@ public static class Scenes
         var fader = Common();
         var selection = Add<global::ChaSel>("Characters");
         selection.sceneFader = fader;
-        foreach (var ship in new[] { "Bee", "Bumblebee", "Hornet" }) Make(ship, selection.transform);
+        foreach (var ship in ShipNames) Make(ship, selection.transform);
         var stats = Add<ChaStats>("Stats");
-        foreach (var ship in new[] { "Bee", "Bumblebee", "Hornet" }) Make(ship + " stats", stats.transform).AddComponent<Text>().text = ship;
+        foreach (var ship in ShipNames) Make(ship + " stats", stats.transform).AddComponent<Text>().text = ship;
     }
 
     /// <summary>The same choice as ChaSel's, without its sounds and stats.</summary>
@@ -104,7 +107,7 @@ public static class Scenes
     {
         var selection = Add<global::CharacterSelection>("Characters");
         selection.sceneFader = Common();
-        foreach (var ship in new[] { "Bee", "Bumblebee", "Hornet" }) Make(ship, selection.transform);
+        foreach (var ship in ShipNames) Make(ship, selection.transform);
     }
 
     static void LevelSelect()

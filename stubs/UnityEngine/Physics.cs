@@ -40,7 +40,7 @@ namespace UnityEngine
             {
                 var m = origin - c.transform.position;
                 float b = Vector3.Dot(m, d), disc = b * b - (m.sqrMagnitude - c.radius * c.radius);
-                float along = -b - MathF.Sqrt(Math.Max(disc, 0f));
+                float along = -b - MathF.Sqrt(disc);
                 if (disc < 0f || along < 0f || along >= nearest) continue;
                 nearest = along;
                 hitInfo = new RaycastHit { point = origin + d * along, transform = c.transform };
