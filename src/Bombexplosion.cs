@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns a spread volley every frame, so each frame adds a full set of bullets.
+/// Spawns one spread volley when it starts.
 /// </summary>
 public class Bombexplosion : MonoBehaviour
 {
@@ -17,13 +17,12 @@ public class Bombexplosion : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-
+        Bomb();
     }
 
     // Update is called once per frame
     void Update()
     {
-        Bomb();
     }
 
     void Bomb()

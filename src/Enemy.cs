@@ -5,6 +5,7 @@ public class Enemy : MonoBehaviour
 
     public int dropChance = 3;
     private int dropResult;
+    private bool isDead;
     public GameObject LowDrop;
 
     public float health;
@@ -245,7 +246,7 @@ public class Enemy : MonoBehaviour
             Vector3 PlaneF = new Vector3(8, 0f, -11) - new Vector3(-8, 0f, -11);
             Vector3 PlaneG = new Vector3(-4.5f, 0f, 14) - new Vector3(-4.5f, 0f, -14);
             Vector3 PlaneH = new Vector3(4.5f, 0f, 14) - new Vector3(4.5f, 0f, -14);
-            Vector3 Point1B = new Vector3(pointbX, 0, -14) - pointA;
+            Vector3 Point1B = new Vector3(pointbX, 0, -20) - pointA;
             // This segment starts at z = -20, the end of phase B.
             Vector3 Point2C = new Vector3(pointcX, 0, pointcZ) - new Vector3(pointbX, 0, -20);
             Vector3 Point3D = new Vector3(pointdX, 0, 16) - new Vector3(pointcX, 0, pointcZ);
@@ -624,8 +625,10 @@ public class Enemy : MonoBehaviour
     public void TakeDamage(int damage)
     {
         health -= damage;
-        if (health <= 0f)
+        // Only the first hit at zero health kills; later hits in the same frame find it dying.
+        if (health <= 0f && !isDead)
         {
+            isDead = true;
             Die();
             Boom();
             // Random.Range with ints never returns the max. So dropChance = 3 gives 0, 1 or 2, and

@@ -13,10 +13,12 @@ public class Enemy_Boss : MonoBehaviour
     /// </summary>
     public int dropChance = 3;
     /// <summary>
-    /// Written to PlayerPrefs "BossIsDeath" every frame, so it stays 0 until Die sets it to 1.
+    /// A boss writes it to PlayerPrefs "BossIsDeath" every frame, so it stays 0 until Die sets it
+    /// to 1; other enemies leave the key alone.
     /// </summary>
     private int BossIsDeath;
     private int dropResult;
+    private bool isDead;
 
     public float health = 500f;
     public GameObject LowDrop;
@@ -215,14 +217,14 @@ public class Enemy_Boss : MonoBehaviour
         }
 
         text = GetComponent<Text>();
-        HealthBar.GetComponent<HealthBar>().SetMaxHealth((int)health);
+        if (isBoss) HealthBar.GetComponent<HealthBar>().SetMaxHealth((int)health);
     }
 		
 
     private void Update()
     {
-        // Overwrites the saved value each frame with this instance's flag.
-        PlayerPrefs.SetInt("BossIsDeath", BossIsDeath);
+        // A boss overwrites the saved value each frame with its flag.
+        if (isBoss) PlayerPrefs.SetInt("BossIsDeath", BossIsDeath);
 
         Debug.Log(health);
 
@@ -276,8 +278,8 @@ public class Enemy_Boss : MonoBehaviour
             Vector3 lineA3 = new Vector3(-4.5f, 0f, 14f) - new Vector3(-4.5f, 0f, -14f); //Left/ Linke Begrenzung
             Vector3 lineA4 = new Vector3(4.5f, 0f, 14f) - new Vector3(4.5f, 0f, -14f); //Right/ Rechte Begrenzung
 
-            Vector3 line1 = new Vector3(pointbX, 0f, -14f) - pointA; //Top left line
-            // Starts at z -20 like the real leg target, not at -14 as line1 ends.
+            Vector3 line1 = new Vector3(pointbX, 0f, -20f) - pointA; //Top left line
+            // Starts at z -20, the real leg target, where line1 ends.
             Vector3 line2 = new Vector3(pointcX, 0f, pointcZ) - new Vector3(pointbX, 0f, -20f); //Bottom left line
             Vector3 line3 = new Vector3(pointdX, 0f, 16f) - new Vector3(pointcX, 0f, pointcZ); //Right line
             
@@ -641,10 +643,12 @@ public class Enemy_Boss : MonoBehaviour
     public void TakeDamage(int damage)
     {
         health -= damage;
-        HealthBar.GetComponent<HealthBar>().SetHealth((int)health);
+        if (isBoss) HealthBar.GetComponent<HealthBar>().SetHealth((int)health);
 
-        if (health <= 0f)
+        // Only the first hit at zero health kills; later hits in the same frame find it dying.
+        if (health <= 0f && !isDead)
         {
+            isDead = true;
             // Die destroys the object at frame end, so the drop below still uses its position.
             Die();
             Boom();
@@ -662,8 +666,11 @@ public class Enemy_Boss : MonoBehaviour
     }
     void Die()
     {
-        BossIsDeath = 1;
-        PlayerPrefs.SetInt("BossIsDeath", BossIsDeath);
+        if (isBoss)
+        {
+            BossIsDeath = 1;
+            PlayerPrefs.SetInt("BossIsDeath", BossIsDeath);
+        }
         
         Destroy(gameObject);
     }

@@ -143,8 +143,12 @@ public class GameControler : MonoBehaviour
     public void UnlockLevel()
     {
         Debug.Log("Levelunlocked");
-        // levelToUnlock is set per level scene. LevelSelector reads this key to enable buttons.
-        PlayerPrefs.SetInt("levelReached", levelToUnlock);
+        // levelToUnlock is set per level scene. LevelSelector reads this key to enable buttons; a
+        // replayed earlier level leaves it as it is.
+        if (levelToUnlock > PlayerPrefs.GetInt("levelReached"))
+        {
+            PlayerPrefs.SetInt("levelReached", levelToUnlock);
+        }
     }
 
     /// <summary>

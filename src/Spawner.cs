@@ -135,8 +135,10 @@ public class Spawner : MonoBehaviour
         }
         else
         {
-            // Disabling this component stops Update from running further.
+            // Disabling this component stops Update from running further; the spawn timers are
+            // cancelled, since they run on while it is disabled.
             GetComponent<Spawner>().enabled = false;
+            CancelInvoke();
         }
     }
 

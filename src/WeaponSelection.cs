@@ -70,7 +70,8 @@ public class WeaponSelection : MonoBehaviour
 
     private void Start()
     {
-        newBulletDamage = PlayerPrefs.GetInt("BulletDamageGlobal");
+        // An upgraded damage bought before goes on from there; else the bullet's base damage.
+        newBulletDamage = PlayerPrefs.GetInt("newBulletDamageGlobal", PlayerPrefs.GetInt("BulletDamageGlobal"));
         Kontostand = PlayerPrefs.GetFloat("KontostandGlobal");
 
         ButtonStartup();
@@ -374,6 +375,7 @@ public class WeaponSelection : MonoBehaviour
         {
             if (Kontostand >= FeuerrateShotgunKauf)
             {
+                UpgradeFeuerrate();
                 Kontostand = Kontostand - FeuerrateShotgunKauf;
                 PlayerPrefs.SetFloat("KontostandGlobal", Kontostand);
             }
@@ -389,6 +391,7 @@ public class WeaponSelection : MonoBehaviour
         {
             if (Kontostand >= FeuerrateLaserKauf)
             {
+                UpgradeFeuerrate();
                 Kontostand = Kontostand - FeuerrateLaserKauf;
                 PlayerPrefs.SetFloat("KontostandGlobal", Kontostand);
             }
@@ -404,6 +407,7 @@ public class WeaponSelection : MonoBehaviour
         {
             if (Kontostand >= FeuerrateDMRKauf)
             {
+                UpgradeFeuerrate();
                 Kontostand = Kontostand - FeuerrateDMRKauf;
                 PlayerPrefs.SetFloat("KontostandGlobal", Kontostand);
             }
@@ -424,8 +428,7 @@ public class WeaponSelection : MonoBehaviour
 
         // Example: a starting value of 20 with BulletDamageUpgrade of 10 gives 30.
         newBulletDamage = (newBulletDamage + BulletDamageUpgrade);
-        // Read from "BulletDamageGlobal" and stored under "newBulletDamageGlobal", the int that
-        // Bullet reads.
+        // Stored under "newBulletDamageGlobal", the int that Bullet and the next Start read.
         PlayerPrefs.SetInt("newBulletDamageGlobal", newBulletDamage);
         Debug.Log(newBulletDamage);
 
@@ -433,8 +436,9 @@ public class WeaponSelection : MonoBehaviour
 
     private void UpgradeFeuerrate()
     {
-        // Shortens the delay that Weapon publishes; Weapon fires at the stored delay.
-        PlayerPrefs.SetFloat("newBulletReloadGlobal", PlayerPrefs.GetFloat("BulletReloadGlobal") - FeuerrateUpgrade);
+        // Shortens the delay bought before, else the one Weapon publishes; Weapon fires at the
+        // stored delay.
+        PlayerPrefs.SetFloat("newBulletReloadGlobal", PlayerPrefs.GetFloat("newBulletReloadGlobal", PlayerPrefs.GetFloat("BulletReloadGlobal")) - FeuerrateUpgrade);
     }
 
 

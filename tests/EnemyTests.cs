@@ -179,6 +179,9 @@ public class EnemyTests : Game
         Assert.Equal(15f, spawner.RandomStraight.transform.position.z);
         Engine.Run(55f);
         Assert.False(spawner.enabled);
+        for (int i = 0; i < spawner.transform.childCount; i++) Object.Destroy(spawner.transform.GetChild(i).gameObject);
+        Engine.Run(6f);
+        Assert.Equal(0, spawner.transform.childCount);
 
         Engine.AddScene("Level 10", Scenes.Level);
         Start("Level 10");

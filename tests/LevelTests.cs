@@ -42,14 +42,25 @@ public class LevelTests : Game
     [Fact]
     public void HornetStopsAndFliesOffWhenTheLevelEnds()
     {
+        PlayerPrefs.SetInt("levelReached", 5);
         var hornet = Finish(2);
         var controler = Find<GameControler>();
+        Assert.Equal(5, PlayerPrefs.GetInt("levelReached"));
         Assert.False(controler.Bee.activeSelf || controler.Bumblebee.activeSelf);
         Assert.Same(hornet, controler.Hornet);
         Assert.False(hornet.GetComponent<Weapon>().enabled);
         Assert.False(hornet.GetComponent<AccelerometerHornet>().enabled);
         Engine.Run(5f);
         Assert.Equal(14f, hornet.transform.position.z);
+    }
+
+    /// <summary>An Enemy_Boss that is no boss: it has no health bar.</summary>
+    static Enemy_Boss Minion(Vector3 at)
+    {
+        var minion = Scenes.Make("Minion", null, at).AddComponent<Enemy_Boss>();
+        minion.Sign = Scenes.Make("Sign");
+        minion.LowDrop = Scenes.Coin();
+        return minion;
     }
 
     [Fact]
@@ -61,6 +72,8 @@ public class LevelTests : Game
         Assert.Null(Find<Enemy_Boss>());
         Engine.Run(0.1f);
         var boss = Find<Enemy_Boss>();
+        var minion = Minion(new Vector3(3f, 0f, 0f));
+        var fallen = Minion(new Vector3(-3f, 0f, 0f));
         var bar = Find<HealthBar>();
         Assert.Equal(500f, bar.slider.maxValue);
         Assert.Equal(500f, bar.slider.value);
@@ -72,6 +85,10 @@ public class LevelTests : Game
         Engine.Run(4f);
         Assert.Equal("(0.0, 0.0, 9.0)", boss.transform.position.ToString());
         Assert.Equal(0, PlayerPrefs.GetInt("BossIsDeath"));
+        fallen.TakeDamage(500);
+        Assert.Equal(0, PlayerPrefs.GetInt("BossIsDeath"));
+        Engine.Step();
+        Assert.True(fallen == null && minion);
         var canvas = Find<BossDeath>().Canvas;
         Assert.False(canvas.activeSelf);
         boss.TakeDamage(450);

@@ -154,7 +154,7 @@ public class ShipTests : Game
     }
 
     [Fact]
-    public void BombSpawnsABulletFanEveryFrame()
+    public void BombSpawnsOneBulletFan()
     {
         var bomb = Scenes.Add<Bombexplosion>("Bomb");
         bomb.firePoint = Scenes.Make("FirePoint").transform;
@@ -162,6 +162,6 @@ public class ShipTests : Game
         Engine.Step();
         Assert.Equal(13, Counter.made);
         Engine.Step();
-        Assert.Equal(26, Counter.made);
+        Assert.Equal(13, Counter.made);
     }
 }

@@ -65,22 +65,29 @@ public class ShopTests : Game
     public void DamageUpgradeMakesTheNextBulletHitHarder()
     {
         PlayALevel();
-        Shop(200f, "Dmg+").Button3();
-        Assert.Equal(50f, PlayerPrefs.GetFloat("KontostandGlobal"));
-        var enemy = Spawn(new Vector3(0f, 0f, 5f));
-        Shot(Scenes.Bullet(), Vector3.zero);
-        Engine.Run(0.5f);
-        Assert.Equal(40f, enemy.health);
+        foreach (float health in new[] { 40f, 30f })
+        {
+            Shop(200f, "Dmg+").Button3();
+            Assert.Equal(50f, PlayerPrefs.GetFloat("KontostandGlobal"));
+            var enemy = Spawn(new Vector3(0f, 0f, 5f));
+            Shot(Scenes.Bullet(), Vector3.zero);
+            Engine.Run(0.5f);
+            Assert.Equal(health, enemy.health);
+        }
     }
 
     [Fact]
-    public void FireRateUpgradeShortensTheNextLevelsDelay()
+    public void FireRateUpgradesEachShortenTheNextLevelsDelay()
     {
         PlayALevel();
-        Shop(200f, "Pew+").Button3();
-        Assert.Equal(150f, PlayerPrefs.GetFloat("KontostandGlobal"));
-        Start("Level 1");
-        Engine.Step();
-        Assert.Equal(0.25f, Find<Weapon>().bulletDelay, 3);
+        float delay = 0.3f;
+        foreach (var (upgrade, price) in new[] { ("Pew+", 50f), ("Shtg+", 25f), ("Lzr+", 100f) })
+        {
+            Shop(200f, upgrade).Button3();
+            Assert.Equal(200f - price, PlayerPrefs.GetFloat("KontostandGlobal"));
+            Start("Level 1");
+            Engine.Step();
+            Assert.Equal(delay -= 0.05f, Find<Weapon>().bulletDelay, 3);
+        }
     }
 }

@@ -188,6 +188,8 @@ namespace UnityEngine
             repeats.Add(new Repeat { owner = owner, method = method, next = Time.time + time, rate = repeatRate });
         }
 
+        internal static void CancelInvoke(MonoBehaviour owner) => repeats.RemoveAll(r => r.owner == owner);
+
         internal static void Destroy(Object target, float t)
         {
             if (!(target is null)) destroys.Add((target, t > 0f ? Time.time + t : float.MinValue));

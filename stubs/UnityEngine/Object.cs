@@ -73,6 +73,7 @@ namespace UnityEngine
     {
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.InvokeRepeating(this, methodName, time, repeatRate);
+        public void CancelInvoke() => Engine.CancelInvoke(this);
     }
 
     /// <summary>World position and rotation; children keep their offset when their parent moves or turns.</summary>
