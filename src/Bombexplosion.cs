@@ -48,6 +48,5 @@ public class Bombexplosion : MonoBehaviour
 
             }
         }
-        _ = firePoint.rotation;
     }
 }

@@ -135,6 +135,5 @@ public class BossShooting : MonoBehaviour
 
             }
         }
-        _ = firePoint.rotation;
     }
 }

@@ -175,6 +175,5 @@ public class Weapon : WeaponSelection
 
             }
         }
-        _ = firePoint.rotation;
     }
 }
