@@ -192,7 +192,7 @@ public class AccelerometerBumblebee : MonoBehaviour
             }
            else if (Input.touchCount == 0)
            {
-                Time.timeScale = (float)0.5;
+                Time.timeScale = 0.5f;
                
                
 

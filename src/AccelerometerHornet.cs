@@ -181,7 +181,7 @@ public class AccelerometerHornet : MonoBehaviour
             }
            else if (Input.touchCount == 0)
            {
-                Time.timeScale = (float)0.5;
+                Time.timeScale = 0.5f;
                
                
 

@@ -53,13 +53,9 @@ public class AudioManager : MonoBehaviour
 
         Scene scene = SceneManager.GetActiveScene();
 
-        string name;
-
-        name = scene.name;
-
         Debug.Log(scene.name);
 
-        if (name == "Startmenu")
+        if (scene.name == "Startmenu")
             Play("theme1");
 
     }

@@ -31,7 +31,7 @@ public class GameControler : MonoBehaviour
 
     void Start()
     {
-        UnityEngine.SceneManagement.Scene currentScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+        Scene currentScene = SceneManager.GetActiveScene();
 
         string sceneName = currentScene.name;
 
