@@ -9,8 +9,8 @@ public class Enemy : MonoBehaviour
     public GameObject LowDrop;
 
     public float health;
-    private int C = 1;
-    private int D = 1;
+    private int legCState = 1;
+    private int legDState = 1;
     private int Killstreak;
 
     private Vector3 pointA;
@@ -53,9 +53,9 @@ public class Enemy : MonoBehaviour
     private float magnitude;
 
     //RandomStraigt
-    private int F = 1;
+    private int crossLegPending = 1;
 
-    private float G = 1;
+    private float crossSideRoll = 1;
 
     //Dreiecke
     [Space(10f)]
@@ -71,8 +71,8 @@ public class Enemy : MonoBehaviour
 
     [SerializeField] private float maxSpeed;
 
-    private int B;
-    private int H;
+    private int legBState;
+    private int signLeg;
     private bool Turn;
 
     private float pointbX;
@@ -91,7 +91,7 @@ public class Enemy : MonoBehaviour
     private float CrossPointZRight;
     private float XPointLeft;
     private float XPointRight;
-    private int E = 0;
+    private int crossPointReached = 0;
 
     //Boss
     public bool isBoss;
@@ -121,9 +121,9 @@ public class Enemy : MonoBehaviour
             randomStraight = false;
         }
 
-        // G is shared by both cross points, so left and right crossers pick opposite sides. A
-        // value of exactly 0.5 leaves both cross points at 0.
-        G = Random.Range(0f, 1f);
+        // crossSideRoll is shared by both cross points, so left and right crossers pick opposite
+        // sides. A value of exactly 0.5 leaves both cross points at 0.
+        crossSideRoll = Random.Range(0f, 1f);
 
         if (isBoss)
         {
@@ -165,22 +165,22 @@ public class Enemy : MonoBehaviour
         if (canCross)
         {
 
-            // When G > 0.5 the left crosser turns at z -8..-4 and the right at 4..8. Otherwise the
-            // left turns at 4..8 and the right at -8..-4.
-            if (G > 0.5f)
+            // When crossSideRoll > 0.5 the left crosser turns at z -8..-4 and the right at 4..8.
+            // Otherwise the left turns at 4..8 and the right at -8..-4.
+            if (crossSideRoll > 0.5f)
             {
                 CrossPointZLeft = Random.Range(-8f, -4f);
             }
-            else if (G < 0.5f)
+            else if (crossSideRoll < 0.5f)
             {
                 CrossPointZLeft = Random.Range(4f, 8f);
             }
 
-            if (G > 0.5f)
+            if (crossSideRoll > 0.5f)
             {
                 CrossPointZRight = Random.Range(4f, 8f);
             }
-            else if (G < 0.5f)
+            else if (crossSideRoll < 0.5f)
             {
                 CrossPointZRight = Random.Range(-8f, -4f);
             }
@@ -196,11 +196,12 @@ public class Enemy : MonoBehaviour
     void Update()
     {
 
-        // Inside the play area the warning sign is hidden and H is reset. Each later phase change
-        // sets H again, so the sign shows only while the enemy is still outside this box.
+        // Inside the play area the warning sign is hidden and signLeg is reset. Each later phase
+        // change sets signLeg again, so the sign shows only while the enemy is still outside this
+        // box.
         if (transform.position.x > -6.5 && transform.position.x < 6.5 && transform.position.z > -13 && transform.position.z < 13)
         {
-            H = 0;
+            signLeg = 0;
             Sign.SetActive(false);
         }
 
@@ -253,9 +254,9 @@ public class Enemy : MonoBehaviour
 
 
             // Random path state machine. Phase B flies to (pointbX, -20), phase C flies to
-            // (pointcX, pointcZ), and phase D flies to (pointdX, 16). B, C and D act as phase
-            // flags.
-            if (B == 0 && transform.position.z > -20f)
+            // (pointcX, pointcZ), and phase D flies to (pointdX, 16). legBState, legCState and
+            // legDState act as phase flags.
+            if (legBState == 0 && transform.position.z > -20f)
             {
 
                 transform.rotation = Quaternion.LookRotation(new Vector3(pointbX, 0, -20) - transform.position, new Vector3(0f, 0f, 0f));
@@ -263,11 +264,11 @@ public class Enemy : MonoBehaviour
 
                 if (!Turn)
                 {
-                    H = 1;
+                    signLeg = 1;
                     Turn = true;
                 }
 
-                if (H == 1)
+                if (signLeg == 1)
                 {
                     Sign.SetActive(true);
                 }
@@ -300,12 +301,12 @@ public class Enemy : MonoBehaviour
                 // enemy starts off screen and must not be removed while flying in.
                 OnBecameVisible();
             }
-            else if (transform.position.z == -20f && C == 1)
+            else if (transform.position.z == -20f && legCState == 1)
             {
-                B++;
-                C = 0;
+                legBState++;
+                legCState = 0;
             }
-            else if (C == 0)
+            else if (legCState == 0)
             {
 
                 transform.rotation = Quaternion.LookRotation(new Vector3(pointcX, 0, pointcZ) - transform.position, Vector3.up);
@@ -313,11 +314,11 @@ public class Enemy : MonoBehaviour
 
                 if (Turn)
                 {
-                    H = 2;
+                    signLeg = 2;
                     Turn = false;
                 }
 
-                if (H == 2)
+                if (signLeg == 2)
                 {
                     Sign.SetActive(true);
                 }
@@ -346,13 +347,13 @@ public class Enemy : MonoBehaviour
                 // most -10 or at least 10, so it is never 0.
                 if ((transform.position.x >= pointcX && pointcX > 0f) || transform.position.x <= pointcX && pointcX < 0f)
                 {
-                    C = 2;
-                    D = 0;
+                    legCState = 2;
+                    legDState = 0;
                 }
 
                 OnBecameVisible();
             }
-            else if (D == 0)
+            else if (legDState == 0)
             {
 
                 transform.rotation = Quaternion.LookRotation(new Vector3(pointdX, 0, 16) - transform.position, Vector3.up);
@@ -360,11 +361,11 @@ public class Enemy : MonoBehaviour
 
                 if (!Turn)
                 {
-                    H = 3;
+                    signLeg = 3;
                     Turn = true;
                 }
 
-                if (H == 3)
+                if (signLeg == 3)
                 {
                     Sign.SetActive(true);
                 }
@@ -395,24 +396,24 @@ public class Enemy : MonoBehaviour
         else if (canCross)
         {
 
-            if (E == 0 && isLeftCross && transform.position.z > CrossPointZLeft)
+            if (crossPointReached == 0 && isLeftCross && transform.position.z > CrossPointZLeft)
             {
                 ToCrossPoint();
                 // Adding 0.5 counts the cross point as reached just before the exact target.
                 if (transform.position.z <= CrossPointZLeft + 0.5)
                 {
-                    E++;
+                    crossPointReached++;
                 }
             }
-            else if (E == 0 && isRightCross && transform.position.z > CrossPointZRight)
+            else if (crossPointReached == 0 && isRightCross && transform.position.z > CrossPointZRight)
             {
                 ToCrossPoint();
                 if (transform.position.z <= CrossPointZRight + 0.5)
                 {
-                    E++;
+                    crossPointReached++;
                 }
             }
-            else if (E == 1 && F == 1)
+            else if (crossPointReached == 1 && crossLegPending == 1)
             {
 
                 if (isRightCross)
@@ -431,16 +432,16 @@ public class Enemy : MonoBehaviour
                 // the last step.
                 if (isLeftCross && transform.position.x == XPointRight)
                 {
-                    F = 0;
+                    crossLegPending = 0;
                 }
 
                 if (isRightCross && transform.position.x == XPointLeft)
                 {
-                    F = 0;
+                    crossLegPending = 0;
                 }
 
             }
-            else if (F == 0)
+            else if (crossLegPending == 0)
             {
 
                 // After crossing, it faces -z and flies straight out. It is destroyed past z =

@@ -78,19 +78,19 @@ public class Enemy_Boss : MonoBehaviour
 
     private Vector3 sign;
     /// <summary>
-    /// B, C, D step the random path through its legs to B, C and D in turn.
+    /// legBState, legCState, legDState step the random path through its legs to B, C and D in turn.
     /// </summary>
-    private int B = 0;
-    private int C = 1;
-    private int D = 1;
-	private int F = 1;
+    private int legBState = 0;
+    private int legCState = 1;
+    private int legDState = 1;
+	private int crossLegPending = 1;
 	/// <summary>
-	/// H records which leg showed the warning sign; Update sets it back to 0 once the enemy is
+	/// signLeg records which leg showed the warning sign; Update sets it back to 0 once the enemy is
 	/// inside the field.
 	/// </summary>
-	private int H = 0;
+	private int signLeg = 0;
 	/// <summary>
-	/// Turn flips on each leg change, so H is set only once per leg.
+	/// Turn flips on each leg change, so signLeg is set only once per leg.
 	/// </summary>
 	private bool Turn;
 
@@ -112,14 +112,15 @@ public class Enemy_Boss : MonoBehaviour
     [SerializeField] private int zSpeedCross;
 
     /// <summary>
-    /// E becomes 1 when the cross point on z is reached; F becomes 0 once the diagonal leg is done.
+    /// crossPointReached becomes 1 when the cross point on z is reached; crossLegPending becomes 0
+    /// once the diagonal leg is done.
     /// </summary>
-    private int E = 0;
+    private int crossPointReached = 0;
     /// <summary>
     /// Rolled once in Awake and shared by both cross point choices, so left and right pick opposite
     /// halves; exactly 0.5 leaves both at 0.
     /// </summary>
-    private float G = 1f;
+    private float crossSideRoll = 1f;
     private float CrossPointZLeft;
     private float CrossPointZRight;
     private float XPointLeft;
@@ -161,7 +162,7 @@ public class Enemy_Boss : MonoBehaviour
 			randomStraight = false;
 		}
 
-        G = Random.Range(0f, 1f);
+        crossSideRoll = Random.Range(0f, 1f);
 	}
 		
     private void Start()
@@ -192,22 +193,22 @@ public class Enemy_Boss : MonoBehaviour
         if (canCross) {
 
 
-            // G above 0.5 puts the left cross point at negative z and the right one at positive z;
-            // below 0.5 swaps them.
-            if (G > 0.5f)
+            // crossSideRoll above 0.5 puts the left cross point at negative z and the right one at
+            // positive z; below 0.5 swaps them.
+            if (crossSideRoll > 0.5f)
             {
                 CrossPointZLeft = Random.Range(-8f, -4f);
             }
-            else if (G < 0.5f)
+            else if (crossSideRoll < 0.5f)
             {
                 CrossPointZLeft = Random.Range(4f, 8f);
             }
 
-            if (G > 0.5f)
+            if (crossSideRoll > 0.5f)
             {
                 CrossPointZRight = Random.Range(4f, 8f);
             }
-            else if (G < 0.5f)
+            else if (crossSideRoll < 0.5f)
             {
                 CrossPointZRight = Random.Range(-8f, -4f);
             }
@@ -231,7 +232,7 @@ public class Enemy_Boss : MonoBehaviour
 		//Sign
         if(this.transform.position.x > -6.5 && this.transform.position.x < 6.5 && this.transform.position.z > -13 && this.transform.position.z < 13 )
         {
-            H = 0;
+            signLeg = 0;
             Sign.SetActive(false);
         }
 
@@ -285,17 +286,17 @@ public class Enemy_Boss : MonoBehaviour
             
 
             // First leg runs towards (pointbX, 0, -20); the up vector (0,0,0) is zero here.
-            if (B == 0 && transform.position.z > -20) //Linie A
+            if (legBState == 0 && transform.position.z > -20) //Linie A
             {
                 transform.rotation = Quaternion.LookRotation(new Vector3(pointbX, 0, -20) - transform.position, new Vector3(0, 0, 0));
                 RandomStraightToB();
 
 				if (!Turn)
 				{
-					H = 1;
+					signLeg = 1;
 					Turn = true;
 				}
-				if (H == 1)
+				if (signLeg == 1)
 				{
 					Sign.SetActive(true);
 				}
@@ -327,22 +328,22 @@ public class Enemy_Boss : MonoBehaviour
 
 				OnBecameVisible();
 			}
-            else if (transform.position.z == -20 && C == 1)
+            else if (transform.position.z == -20 && legCState == 1)
             {
-                B ++;
-                C = 0;
+                legBState ++;
+                legCState = 0;
             }
-            else if (C == 0) //Linie B
+            else if (legCState == 0) //Linie B
             {                
                 transform.rotation = Quaternion.LookRotation(new Vector3(pointcX, 0, pointcZ) - transform.position, Vector3.up);
                 RandomStraightToC();
 
 				if (Turn)
 				{
-					H = 2;
+					signLeg = 2;
 					Turn = false;
 				}
-				if (H == 2)
+				if (signLeg == 2)
 				{
 					Sign.SetActive(true);
 				}
@@ -376,23 +377,23 @@ public class Enemy_Boss : MonoBehaviour
 				// Leg C ends once x passes pointcX on its side of the centre.
 				if (transform.position.x >= pointcX && pointcX > 0f || transform.position.x <= pointcX && pointcX < 0) //Linie C
                 {
-                    C = 2;
-                    D = 0;
+                    legCState = 2;
+                    legDState = 0;
                 }
 
 				OnBecameVisible();
 			}
-            else if (D == 0)
+            else if (legDState == 0)
             {
                 transform.rotation = Quaternion.LookRotation(new Vector3(pointdX, 0, 16) - transform.position, Vector3.up);
                 RandomStraightToD();
 
 				if (!Turn)
 				{
-					H = 3;
+					signLeg = 3;
 					Turn = true;
 				}
-				if (H == 3)
+				if (signLeg == 3)
 				{
 					Sign.SetActive(true);
 				}
@@ -424,25 +425,25 @@ public class Enemy_Boss : MonoBehaviour
 		//Move in a Cross
 		else if (canCross) {
 
-            if (isLeftCross && transform.position.z > CrossPointZLeft && E == 0)
+            if (isLeftCross && transform.position.z > CrossPointZLeft && crossPointReached == 0)
             {
                 ToCrossPoint();
                 // Half a unit of slack counts the cross point as reached.
                 if (transform.position.z <= CrossPointZLeft + 0.5)
                 {
-                    E ++;
+                    crossPointReached ++;
                 }
             }
-            else if (isRightCross && transform.position.z > CrossPointZRight && E == 0)
+            else if (isRightCross && transform.position.z > CrossPointZRight && crossPointReached == 0)
             {
                 ToCrossPoint();
                 if (transform.position.z <= CrossPointZRight + 0.5)
                 {
-                    E ++;
+                    crossPointReached ++;
                 }
             }
 
-            else if (E == 1 && F == 1)
+            else if (crossPointReached == 1 && crossLegPending == 1)
             {
                 if (isRightCross)
                 {
@@ -457,15 +458,15 @@ public class Enemy_Boss : MonoBehaviour
                 // Exact float compare; MoveTowards sets x exactly to the target on arrival.
                 if (isLeftCross && transform.position.x == XPointRight)
                 {
-                    F = 0;
+                    crossLegPending = 0;
                 }
                 else if (isRightCross && transform.position.x == XPointLeft)
                 {
-                    F = 0;
+                    crossLegPending = 0;
                 }
             }
 
-            else if (F == 0)
+            else if (crossLegPending == 0)
             {
                 // Quaternion (0,1,0,0) is a 180° turn about y.
                 transform.rotation = new Quaternion(0f, 1f, 0f, 0f);

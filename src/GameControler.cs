@@ -26,7 +26,7 @@ public class GameControler : MonoBehaviour
     /// <summary>
     /// Ensures TimeIsUp runs once. It is 0 until the timer first expires.
     /// </summary>
-    private int G = 0;
+    private int timeIsUpCalled = 0;
     public SceneFader sceneFader;
 
     void Start()
@@ -120,10 +120,10 @@ public class GameControler : MonoBehaviour
 
             HornetMovement();
 
-            if (G == 0)
+            if (timeIsUpCalled == 0)
             {
                 TimeIsUp();
-                G = G + 1;
+                timeIsUpCalled = timeIsUpCalled + 1;
             }
         }
 

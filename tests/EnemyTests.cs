@@ -90,7 +90,7 @@ public class EnemyTests : Game
         for (int i = 0; i < 10; i++)
         {
             var right = Spawn(new Vector3(3f, 0f, 15f), setup: e => { e.canCross = true; e.isRightCross = true; });
-            Scenes.Set(right, "G", 0.3f);
+            Scenes.Set(right, "crossSideRoll", 0.3f);
             Engine.Step();
             Assert.InRange(Scenes.Get<float>(right, "CrossPointZRight"), -8f, -4f);
         }
