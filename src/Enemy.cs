@@ -242,15 +242,15 @@ public class Enemy : MonoBehaviour
         else if (randomStraight)
         {
 
-            //create a plane
-            Vector3 PlaneE = new Vector3(8, 0, 11) - new Vector3(-8, 0, 11);
-            Vector3 PlaneF = new Vector3(8, 0f, -11) - new Vector3(-8, 0f, -11);
-            Vector3 PlaneG = new Vector3(-4.5f, 0f, 14) - new Vector3(-4.5f, 0f, -14);
-            Vector3 PlaneH = new Vector3(4.5f, 0f, 14) - new Vector3(4.5f, 0f, -14);
-            Vector3 Point1B = new Vector3(pointbX, 0, -20) - pointA;
+            // The field's border lines and the path's three legs, as direction vectors.
+            Vector3 topBorder = new Vector3(8, 0, 11) - new Vector3(-8, 0, 11);
+            Vector3 bottomBorder = new Vector3(8, 0f, -11) - new Vector3(-8, 0f, -11);
+            Vector3 leftBorder = new Vector3(-4.5f, 0f, 14) - new Vector3(-4.5f, 0f, -14);
+            Vector3 rightBorder = new Vector3(4.5f, 0f, 14) - new Vector3(4.5f, 0f, -14);
+            Vector3 legToB = new Vector3(pointbX, 0, -20) - pointA;
             // This segment starts at z = -20, the end of phase B.
-            Vector3 Point2C = new Vector3(pointcX, 0, pointcZ) - new Vector3(pointbX, 0, -20);
-            Vector3 Point3D = new Vector3(pointdX, 0, 16) - new Vector3(pointcX, 0, pointcZ);
+            Vector3 legToC = new Vector3(pointcX, 0, pointcZ) - new Vector3(pointbX, 0, -20);
+            Vector3 legToD = new Vector3(pointdX, 0, 16) - new Vector3(pointcX, 0, pointcZ);
 
 
             // Random path state machine. Phase B flies to (pointbX, -20), phase C flies to
@@ -275,26 +275,26 @@ public class Enemy : MonoBehaviour
 
                 // These cast the current path segment onto the top edge line (z = 11) and onto the
                 // side lines (x = ±4.5). The sign is placed where the enemy will enter.
-                LineLineIntersection(out var intersectionE, new Vector3(-8f, 0, 11f), PlaneE, pointA, Point1B);
-                LineLineIntersection(out var intersectionG, new Vector3(-4.5f, 0, -14), PlaneG, pointA, Point1B);
-                LineLineIntersection(out var intersectionH, new Vector3(4.5f, 0, -14), PlaneH, pointA, Point1B);
+                LineLineIntersection(out var topCrossing, new Vector3(-8f, 0, 11f), topBorder, pointA, legToB);
+                LineLineIntersection(out var leftCrossing, new Vector3(-4.5f, 0, -14), leftBorder, pointA, legToB);
+                LineLineIntersection(out var rightCrossing, new Vector3(4.5f, 0, -14), rightBorder, pointA, legToB);
 
                 // A crossing of the top edge inside x = -4.5..4.5 puts the sign on that edge.
                 // Otherwise it goes on the side line the path reaches first.
-                if (intersectionE.x >= -4.5 && intersectionE.x <= 4.5)
+                if (topCrossing.x >= -4.5 && topCrossing.x <= 4.5)
                 {
                     Sign.transform.rotation = new Quaternion(0f, -1f, 0f, 0f);
-                    Sign.transform.position = intersectionE;
+                    Sign.transform.position = topCrossing;
                 }
-                else if (intersectionE.x < -4.5)
+                else if (topCrossing.x < -4.5)
                 {
                     Sign.transform.rotation = new Quaternion(0f, -1f, 0f, 0f);
-                    Sign.transform.position = intersectionG;
+                    Sign.transform.position = leftCrossing;
                 }
-                else if (intersectionE.x > 4.5)
+                else if (topCrossing.x > 4.5)
                 {
                     Sign.transform.rotation = new Quaternion(0f, -1f, 0f, 0f);
-                    Sign.transform.position = intersectionH;
+                    Sign.transform.position = rightCrossing;
                 }
 
                 // Phase B calls only OnBecameVisible and skips the destroy checks, because the
@@ -323,24 +323,24 @@ public class Enemy : MonoBehaviour
                     Sign.SetActive(true);
                 }
 
-                LineLineIntersection(out var intersectionE, new Vector3(-8f, 0, -11f), PlaneF, new Vector3(pointbX, 0, -20), Point2C);
-                LineLineIntersection(out var intersectionG, new Vector3(-4.5f, 0, -14), PlaneG, new Vector3(pointbX, 0, -20), Point2C);
-                LineLineIntersection(out var intersectionH, new Vector3(4.5f, 0, -14), PlaneH, new Vector3(pointbX, 0, -20), Point2C);
+                LineLineIntersection(out var bottomCrossing, new Vector3(-8f, 0, -11f), bottomBorder, new Vector3(pointbX, 0, -20), legToC);
+                LineLineIntersection(out var leftCrossing, new Vector3(-4.5f, 0, -14), leftBorder, new Vector3(pointbX, 0, -20), legToC);
+                LineLineIntersection(out var rightCrossing, new Vector3(4.5f, 0, -14), rightBorder, new Vector3(pointbX, 0, -20), legToC);
 
-                if (intersectionE.x >= -4.5 && intersectionE.x <= 4.5)
+                if (bottomCrossing.x >= -4.5 && bottomCrossing.x <= 4.5)
                 {
                     Sign.transform.rotation = new Quaternion(0f, -1f, 0f, 0f);
-                    Sign.transform.position = intersectionE;
+                    Sign.transform.position = bottomCrossing;
                 }
-                else if (intersectionE.x < -4.5)
+                else if (bottomCrossing.x < -4.5)
                 {
                     Sign.transform.rotation = new Quaternion(0f, -1f, 0f, 0f);
-                    Sign.transform.position = intersectionG;
+                    Sign.transform.position = leftCrossing;
                 }
-                else if (intersectionE.x > 4.5)
+                else if (bottomCrossing.x > 4.5)
                 {
                     Sign.transform.rotation = new Quaternion(0f, -1f, 0f, 0f);
-                    Sign.transform.position = intersectionH;
+                    Sign.transform.position = rightCrossing;
                 }
 
                 // Phase C ends once x has passed pointcX on its own side. pointcX is always at
@@ -370,20 +370,20 @@ public class Enemy : MonoBehaviour
                     Sign.SetActive(true);
                 }
 
-                LineLineIntersection(out var intersectionG, new Vector3(-4.5f, 0f, -14), PlaneG, new Vector3(pointcX, 0, pointcZ), Point3D);
-                LineLineIntersection(out var intersectionH, new Vector3(4.5f, 0, -14), PlaneH, new Vector3(pointcX, 0, pointcZ), Point3D);
+                LineLineIntersection(out var leftCrossing, new Vector3(-4.5f, 0f, -14), leftBorder, new Vector3(pointcX, 0, pointcZ), legToD);
+                LineLineIntersection(out var rightCrossing, new Vector3(4.5f, 0, -14), rightBorder, new Vector3(pointcX, 0, pointcZ), legToD);
 
                 // pointcX below -9 means the enemy turned to the left, so the path back in crosses
                 // x = -4.5. Above 9 it crosses x = 4.5.
                 if (pointcX < -9f)
                 {
                     Sign.transform.rotation = new Quaternion(0f, -1f, 0f, 0f);
-                    Sign.transform.position = intersectionG;
+                    Sign.transform.position = leftCrossing;
                 }
                 else if (pointcX > 9f)
                 {
                     Sign.transform.rotation = new Quaternion(0f, -1f, 0f, 0f);
-                    Sign.transform.position = intersectionH;
+                    Sign.transform.position = rightCrossing;
                 }
 
                 // Phase D runs the destroy checks. The path ends at z = 16, beyond the z > 15
