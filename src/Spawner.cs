@@ -177,8 +177,8 @@ public class Spawner : MonoBehaviour
         int index = Random.Range(0, LeftCross.Length);
         // Quaternion (0,1,0,0) is a 180 degree turn about Y, the opposite of identity.
         Instantiate(LeftCross[index], CrossLeft.transform.position, new Quaternion(0, 1, 0, 0), transform);
-        int indices = Random.Range(0, RightCross.Length);
-        Instantiate(RightCross[indices], CrossRight.transform.position,new Quaternion(0,1,0,0), transform );
+        int rightIndex = Random.Range(0, RightCross.Length);
+        Instantiate(RightCross[rightIndex], CrossRight.transform.position,new Quaternion(0,1,0,0), transform );
 
     }
 
